@@ -15,7 +15,7 @@ internal static class Programs
         return Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = folder });
     }
 
-    // Waits for the program and returns its standard output; the exit code stays on the process.
+    // Waits for the program and returns its standard output, trimmed, and its exit code.
     internal static string Run(string file, string arguments, out int exitCode)
     {
         using (Process process = Start(file, arguments, Path.GetTempPath()))

@@ -18,7 +18,7 @@ public class PublisherTrustTests
         int exitCode;
         Programs.Run("bash", "-c \"cd " + folder + " && openssl req -new -newkey rsa:2048 -nodes -keyout k.pem -subj /CN=Brirotro -out r.csr"
             + " && openssl x509 -req -in r.csr -signkey k.pem -days " + days + " -extfile e.cnf -out c.pem"
-            + " && openssl pkcs12 -export -legacy -in c.pem -inkey k.pem -passout pass: -out c.pfx\"", out exitCode);
+            + (withKey ? " && openssl pkcs12 -export -legacy -in c.pem -inkey k.pem -passout pass: -out c.pfx" : "") + "\"", out exitCode);
         Assert.Equal(0, exitCode);
         var certificate = withKey ? new X509Certificate2(Path.Combine(folder, "c.pfx"), "") : new X509Certificate2(Path.Combine(folder, "c.pem"));
         Directory.Delete(folder, true);
