@@ -14,11 +14,11 @@ internal static class Calculator
                 return 1;
             string[] rejected = { "1/0", "1+", "System.Diagnostics.Process.Start()", "2**3", "1..2" };
             // Reaching "return 2" means an input that must be rejected was accepted.
-            foreach (string exp in rejected) try { new Parser(exp).Result(); return 2; } catch (FormatException) { }
+            foreach (string expression in rejected) try { new Parser(expression).Result(); return 2; } catch (FormatException) { }
             return 0;
         }
         Application.EnableVisualStyles();
-        var f = new Form { Text = "Калькулятор", ClientSize = new Size(340, 390), MinimumSize = new Size(320, 400),
+        var form = new Form { Text = "Калькулятор", ClientSize = new Size(340, 390), MinimumSize = new Size(320, 400),
             StartPosition = FormStartPosition.CenterScreen, Font = new Font("Segoe UI", 12F) };
         var display = new TextBox { Dock = DockStyle.Top, Font = new Font("Segoe UI", 24F), TextAlign = HorizontalAlignment.Right, MaxLength = 128 };
         var pad = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, RowCount = 5, Padding = new Padding(12) };
@@ -42,9 +42,9 @@ internal static class Calculator
         for (int r = 0; r < rows.Length; r++) for (int c = 0; c < rows[r].Length; c++)
         {
             string key = rows[r][c].ToString();
-            var b = new Button { Text = key, Dock = DockStyle.Fill, Margin = new Padding(3), Font = new Font("Segoe UI", 16F) };
-            b.Click += (sender, eventArgs) => press(key);
-            pad.Controls.Add(b, c, r);
+            var button = new Button { Text = key, Dock = DockStyle.Fill, Margin = new Padding(3), Font = new Font("Segoe UI", 16F) };
+            button.Click += (sender, eventArgs) => press(key);
+            pad.Controls.Add(button, c, r);
         }
         display.KeyDown += (sender, eventArgs) =>
         {
@@ -53,8 +53,8 @@ internal static class Calculator
         };
         // Docking resolves in reverse add order, so the display is added last to claim the top
         // strip first.
-        f.Controls.Add(pad); f.Controls.Add(display);
-        Application.Run(f);
+        form.Controls.Add(pad); form.Controls.Add(display);
+        Application.Run(form);
         return 0;
     }
 
