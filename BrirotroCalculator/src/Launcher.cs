@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-static internal class Launcher
+internal static class Launcher
 {
     /// <summary>
     /// Windows Forms message boxes need a single-threaded apartment.

@@ -14,8 +14,7 @@ internal static class Launcher
             // Resolve the folder from this assembly's location rather than the current directory,
             // so the launcher finds BrirotroDesk.exe however it was started.
             var root = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            var desk = Path.Combine(root, "BrirotroDesk.exe");
-            var startInfo = new ProcessStartInfo(desk, "--tool pycharm");
+            var startInfo = new ProcessStartInfo(Path.Combine(root, "BrirotroDesk.exe"), "--tool pycharm");
             startInfo.UseShellExecute = false;
             startInfo.WorkingDirectory = root;
             using (var process = Process.Start(startInfo))
